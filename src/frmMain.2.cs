@@ -9,11 +9,11 @@ namespace WebBlock
     {
         private void LoadTable()
         {
-            // Off the UI thread, this hands over to BindingGrid on the grid's thread and returns,
+            // Off the UI thread, this hands over to itself on the grid's thread and returns,
             // so none of the table is built on the calling thread.
             if (OF6aYie92y.InvokeRequired)
             {
-                OF6aYie92y.Invoke(new Action<int>(BindingGrid), new object[] { 0 });
+                OF6aYie92y.Invoke(new Action(LoadTable));
                 return;
             }
 
@@ -63,9 +63,8 @@ namespace WebBlock
             // grow. For example, Previous 10 and Total 13 mark the first 3 rows.
             var highlightNew = BlockCount.Previous > 0 && BlockCount.Total > BlockCount.Previous;
 
-            // Highlighting counts from the top, so it marks the entries with the lowest keys in
-            // this ascending order.
-            foreach (var blockLog in BlockLogs.OrderBy(kvp => kvp.Key))
+            // Highlighting counts from the top, so the newest entries (highest keys) are listed first.
+            foreach (var blockLog in BlockLogs.OrderByDescending(kvp => kvp.Key))
             {
                 idx++;
                 var isNew = highlightNew && idx <= newRowCount;
