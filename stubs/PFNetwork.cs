@@ -24,10 +24,7 @@ namespace PFNetwork
 
     public static class PacketFilter
     {
-        /// <summary>
-        /// The filter's log, oldest entry first, from the file PFNETWORK_LOG names (blocklog.txt when unset):
-        /// a line an entry, as "id address grade state type". A missing file is an empty log.
-        /// </summary>
+        // The log, oldest entry first, a line "id address grade state type" each; no file is an empty log.
         public static List<BlockLog> GetBlockLog()
         {
             var path = Environment.GetEnvironmentVariable("PFNETWORK_LOG") ?? "blocklog.txt";
