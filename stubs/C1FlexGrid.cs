@@ -95,6 +95,8 @@ namespace C1.Win.C1FlexGrid
                 }
                 row.Cells[col].Style.BackColor = value.BackColor;
                 row.Cells[col].Style.ForeColor = value.ForeColor;
+                // Mono repaints no cell whose style alone changed.
+                row.DataGridView.InvalidateCell(col, row.Index);
             }
         }
     }
