@@ -20,7 +20,7 @@ namespace WebBlock
         {
             components = new Container();
             c1FlexGrid1 = new C1FlexGrid();
-            OF6aYie92y = new C1FlexGrid();
+            c1FlexGridLog = new C1FlexGrid();
             timer1 = new System.Timers.Timer();
             components.Add(timer1);
 
@@ -32,25 +32,25 @@ namespace WebBlock
             c1FlexGrid1.Dock = DockStyle.Top;
             c1FlexGrid1.Height = 150;
 
-            OF6aYie92y.Cols.Count = 5;
-            OF6aYie92y[0, 1] = "Id";
-            OF6aYie92y[0, 2] = "Address";
-            OF6aYie92y[0, 3] = "Grade";
-            OF6aYie92y[0, 4] = "Connection";
-            OF6aYie92y.Dock = DockStyle.Fill;
+            c1FlexGridLog.Cols.Count = 5;
+            c1FlexGridLog[0, 1] = "Id";
+            c1FlexGridLog[0, 2] = "Address";
+            c1FlexGridLog[0, 3] = "Grade";
+            c1FlexGridLog[0, 4] = "Connection";
+            c1FlexGridLog.Dock = DockStyle.Fill;
 
             timer1.Interval = 3000;
             timer1.Elapsed += timer1_Elapsed;
 
             ClientSize = new Size(640, 480);
-            Controls.Add(OF6aYie92y);
+            Controls.Add(c1FlexGridLog);
             Controls.Add(c1FlexGrid1);
             Text = "WebBlock";
             Load += frmMain_Load;
         }
 
         internal C1FlexGrid c1FlexGrid1;
-        internal C1FlexGrid OF6aYie92y;
+        internal C1FlexGrid c1FlexGridLog;
         private System.Timers.Timer timer1;
     }
 }

@@ -36,7 +36,7 @@ namespace WebBlock.Tests
         [Fact]
         public void BlockLogListsNewestFirstAndHighlightsOnlyNewEntries()
         {
-            var grid = form.OF6aYie92y;
+            var grid = form.c1FlexGridLog;
             File.WriteAllText(log, "1 a.example 2 Blocked Temporary\n\n2 b.example 9 Opened Permanent\n");
             form.RefreshBlockLog();
             Assert.Equal(3, grid.Rows.Count);
